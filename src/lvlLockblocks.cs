@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class lvlLockblocks : MonoBehaviour {
+
+	void Awake ()
+	{
+		gpControl.oo.lbContainer = this.gameObject;
+	}
+}
