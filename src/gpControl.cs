@@ -176,7 +176,7 @@ public class gpControl : MonoBehaviour {
 		// may fire the slider callbacks.
 		sld_Brakes.value = plrTrain.bAxis;
 		sld_Reverser.value = plrTrain.rAxis;
-		sld_Throttle.value = plrTrain.tAxis;
+		sld_Throttle.value = plrTrain.tAxis * 10;
 	}
 
 	public void exitTrain ()
@@ -334,7 +334,7 @@ public class gpControl : MonoBehaviour {
 			{
 				if (hit.collider.tag == "Pin")
 					{
-						hit.collider.transform.parent.gameObject.SetActive(false);
+						hit.collider.transform.parent.parent.gameObject.SetActive(false);
 						hit.collider.transform.parent.GetComponentsInParent<trainUnit>()[0].manualSplit(hit.collider.transform.parent.parent.transform);
 					}
 					else if (hit.collider.tag == "Switch" && Vector3.Distance(camScript.gameObject.transform.position, hit.collider.transform.position) < 70)

@@ -38,6 +38,7 @@ namespace UnityEngine
 		internal bool Under(GameObject g) => this == g || transform.parent != null && transform.parent.gameObject.Under(g);
 		public T AddComponent<T>() where T : Component, new() { var c = new T { gameObject = this }; parts.Add(c); Host.comps.Add(c); return c; }
 		public T GetComponent<T>() => parts.OfType<T>().FirstOrDefault();
+		public T[] GetComponents<T>() => parts.OfType<T>().ToArray();
 		public T[] GetComponentsInParent<T>() => transform.GetComponentsInParent<T>();
 		public static GameObject FindGameObjectWithTag(string t) => FindGameObjectsWithTag(t).FirstOrDefault();
 		public static GameObject[] FindGameObjectsWithTag(string t) => Host.objects.Where(g => g.activeInHierarchy && g.tag == t).ToArray();
@@ -491,13 +492,13 @@ namespace UnityEngine
 			hit.distance = max;
 			foreach (var c in Host.comps.OfType<Collider>().Where(c => c.gameObject.activeInHierarchy && (mask & 1 << c.gameObject.layer) != 0))
 			{
-				float lo = 0, hi = max;
+				float lo = float.NegativeInfinity, hi = max;
 				for (int i = 0; i < 3; i++)
 				{
 					float t1 = (c.Mid[i] - c.size[i] / 2 - r.origin[i]) / r.direction[i], t2 = (c.Mid[i] + c.size[i] / 2 - r.origin[i]) / r.direction[i];
 					lo = MathF.Max(lo, MathF.Min(t1, t2)); hi = MathF.Min(hi, MathF.Max(t1, t2));
 				}
-				if (lo <= hi && lo < hit.distance) { hit.collider = c; hit.distance = lo; }
+				if (lo <= hi && lo >= 0 && lo < hit.distance) { hit.collider = c; hit.distance = lo; }
 			}
 			return hit.collider != null;
 		}
