@@ -250,7 +250,11 @@ namespace UnityEngine
 		public static Quaternion Euler(float x, float y, float z) => Axis(Vector3.up, y) * Axis(new Vector3(1, 0, 0), x) * Axis(Vector3.forward, z);
 		public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
 		public static Quaternion LookRotation(Vector3 f) => Euler(-MathF.Atan2(f.y, MathF.Sqrt(f.x * f.x + f.z * f.z)) * Mathf.Rad2Deg, MathF.Atan2(f.x, f.z) * Mathf.Rad2Deg, 0);
-		public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
+		public static Quaternion Inverse(Quaternion q)
+		{
+			float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
+			return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
+		}
 		public Vector3 eulerAngles
 		{
 			get
@@ -400,16 +404,17 @@ namespace UnityEngine
 		public float mass = 1;
 		public bool useGravity = true;
 		Vector3 dv, dw;
-		Vector3? moveTo;
-		Quaternion? turnTo;
+		Vector3 moveBy;
+		Quaternion turnBy = Quaternion.identity;
 		internal Vector3 before;
 		public Quaternion rotation => transform.rotation;
 		Vector3 Change(Vector3 f, ForceMode m) => m == ForceMode.Force ? f * (Time.fixedDeltaTime / mass) : m == ForceMode.Acceleration ? f * Time.fixedDeltaTime : m == ForceMode.Impulse ? f / mass : f;
 		public void AddForce(Vector3 f, ForceMode m = ForceMode.Force) => dv += Change(f, m);
 		public void AddRelativeForce(Vector3 f, ForceMode m = ForceMode.Force) => AddForce(transform.TransformDirection(f), m);
 		public void AddTorque(Vector3 t, ForceMode m = ForceMode.Force) => dw += Change(t, m);
-		public void MovePosition(Vector3 p) => moveTo = p;
-		public void MoveRotation(Quaternion q) => turnTo = q;
+		// Kept as a move from where the body is now, so a later teleport of its transform still counts.
+		public void MovePosition(Vector3 p) => moveBy = p - transform.position;
+		public void MoveRotation(Quaternion q) => turnBy = q * Quaternion.Inverse(rotation);
 
 		internal void Integrate()
 		{
@@ -418,9 +423,10 @@ namespace UnityEngine
 			velocity += dv + (useGravity ? new Vector3(0, -9.81f * dt, 0) : Vector3.zero);
 			angularVelocity += dw;
 			dv = dw = Vector3.zero;
-			transform.position = (moveTo ?? before) + velocity * dt;
-			transform.rotation = Quaternion.Euler(angularVelocity * (Mathf.Rad2Deg * dt)) * (turnTo ?? transform.rotation);
-			moveTo = null; turnTo = null;
+			transform.position = before + moveBy + velocity * dt;
+			transform.rotation = Quaternion.Euler(angularVelocity * (Mathf.Rad2Deg * dt)) * turnBy * transform.rotation;
+			moveBy = Vector3.zero;
+			turnBy = Quaternion.identity;
 		}
 	}
 
