@@ -84,7 +84,7 @@ namespace UnityEngine
 	/// <summary>The host's part: the objects of the scene, the frame loop and the physics step.</summary>
 	public static class Host
 	{
-		public static List<GameObject> objects = new();
+		internal static List<GameObject> objects = new();
 		internal static List<Component> comps = new();
 		internal class Inv { public MonoBehaviour mb; public string m; public float due, rate; public bool dead; }
 		internal class Co { public MonoBehaviour mb; public IEnumerator e; public float due; }
@@ -441,9 +441,9 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool isTrigger;
-		public Vector3 center, size = new Vector3(1, 1, 1);
+		public Vector3 size = new Vector3(1, 1, 1);
 		internal Rigidbody body => GetComponentInParent<Rigidbody>();
-		internal Vector3 Mid => transform.position + center;
+		internal Vector3 Mid => transform.position;
 		internal bool Overlaps(Collider o, float e)
 		{
 			Vector3 d = Mid - o.Mid, s = (size + o.size) / 2;
