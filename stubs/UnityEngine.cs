@@ -193,7 +193,7 @@ namespace UnityEngine
 			get => p == null ? localRotation : p.rotation * localRotation;
 			set => localRotation = p == null ? value : Quaternion.Inverse(p.rotation) * value;
 		}
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value.x, value.y, value.z); }
+		public Vector3 eulerAngles => rotation.eulerAngles;
 		public Vector3 forward => rotation * Vector3.forward;
 		public Vector3 up => rotation * Vector3.up;
 		public Vector3 TransformDirection(Vector3 d) => rotation * d;
