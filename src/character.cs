@@ -58,7 +58,7 @@ public class character : MonoBehaviour
             
             // Turn
 
-            if (RB.angularVelocity.y < Mathf.Abs(maxTurnSpeed) && rAxis != 0) 
+            if (Mathf.Abs(RB.angularVelocity.y) < maxTurnSpeed && rAxis != 0) 
             {
              RB.AddTorque(transform.up * rotationForce * rAxis);
             }

@@ -347,6 +347,7 @@ public class gpControl : MonoBehaviour {
 					}
 						else if (hit.collider.tag == "Lock")
 					{
+						oo.lbContainer = hit.collider.transform.parent.parent.gameObject;
 						lockedContent(); 
 					}
 			}	

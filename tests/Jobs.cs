@@ -43,6 +43,9 @@ public class Jobs
 		Assert.True(C<Rigidbody>("player").velocity.y > 4);
 		Play("call player jump", "run 1");
 		Assert.True(C<Rigidbody>("player").velocity.y < 5);
+		C<Rigidbody>("walker").angularVelocity = new Vector3(0, -6, 0);
+		Play("button Jump off", "axis cmR -1", "run 60");
+		Assert.Equal(-6, C<Rigidbody>("walker").angularVelocity.y, 3);
 	}
 
 	[Fact]
@@ -235,11 +238,13 @@ public class Jobs
 		Assert.True(SceneManager.loading == "menu" && Time.timeScale == 1 && !AudioListener.pause);
 	}
 
-	[Fact]
-	public void LockedContentNeedsAFinishedAd()
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void LockedContentNeedsAFinishedAd(bool editor)
 	{
-		Start();
-		Play("tap Lock0", "run 1", "call GP showRV");
+		Start(0, editor);
+		Play("call level1 SetActive true", "tap Lock0", "run 1", "call GP showRV");
 		Assert.True(G("locked").activeSelf && G("noAd").activeSelf && !C<Button>("adButton").interactable);
 		Assert.False(G("unlocked").activeSelf);
 		Advertisement.TestAd(ShowResult.Skipped);
@@ -248,7 +253,7 @@ public class Jobs
 		Advertisement.TestAd(ShowResult.Finished);
 		Play("tap Lock0", "run 1", "call GP showRV");
 		Assert.True(C<Button>("adButton").interactable && !G("noAd").activeSelf);
-		Assert.True(G("unlocked").activeSelf && G("lockblocks0") == null);
+		Assert.True(G("unlocked").activeSelf && G("lockblocks0") == null && G("lockblocks1") != null);
 	}
 
 	[Fact]
