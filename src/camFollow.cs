@@ -29,8 +29,7 @@ public class camFollow : MonoBehaviour
 		transform.position = target.position;
 		// Camera sits distance units behind the damped heading; height is damped separately next.
 		transform.position -= currentRotation * Vector3.forward * distance;
-		temp = new Vector3(transform.position.x, currentHeight ,transform.position.z);
-		transform.position =  temp;
+		transform.position = new Vector3(transform.position.x, currentHeight ,transform.position.z);
 		transform.LookAt (target);
 	}
 
@@ -101,7 +100,6 @@ public class camFollow : MonoBehaviour
 	public float height = 5.0f;
 	public float heightDamping = 2.0f;
 	public float rotationDamping = 3.0f;
-	private Vector3 temp;
 	
 
 }
