@@ -303,9 +303,9 @@ public class gpControl : MonoBehaviour {
 					{
 						// Hides the coupling two parents above the pin and splits the train there.
 						hit.collider.transform.parent.parent.gameObject.SetActive(false);
-						hit.collider.transform.parent.GetComponentsInParent<trainUnit>()[0].manualSplit(hit.collider.transform.parent.parent.transform);
+						hit.collider.transform.parent.GetComponentsInParent<trainUnit>()[0].manualSplit(hit.collider.transform.parent.parent);
 					}
-					else if (hit.collider.tag == "Switch" && Vector3.Distance(camScript.gameObject.transform.position, hit.collider.transform.position) < 70)
+					else if (hit.collider.tag == "Switch" && Vector3.Distance(camScript.transform.position, hit.collider.transform.position) < 70)
 					{
 						hit.collider.transform.GetComponentInParent<switchBox>().switchTrack();
 					}
@@ -335,9 +335,9 @@ public class gpControl : MonoBehaviour {
 				if (hit.collider.tag == "Pin")
 					{
 						hit.collider.transform.parent.parent.gameObject.SetActive(false);
-						hit.collider.transform.parent.GetComponentsInParent<trainUnit>()[0].manualSplit(hit.collider.transform.parent.parent.transform);
+						hit.collider.transform.parent.GetComponentsInParent<trainUnit>()[0].manualSplit(hit.collider.transform.parent.parent);
 					}
-					else if (hit.collider.tag == "Switch" && Vector3.Distance(camScript.gameObject.transform.position, hit.collider.transform.position) < 70)
+					else if (hit.collider.tag == "Switch" && Vector3.Distance(camScript.transform.position, hit.collider.transform.position) < 70)
 					{
 						hit.collider.transform.GetComponentInParent<switchBox>().switchTrack();
 					}

@@ -25,7 +25,7 @@ public class moveObjects : MonoBehaviour {
 		// above the origin again.
 		if (gpControl.oo.player.position.magnitude  > 2000 )
 		{
-			gpControl.oo.player.transform.position =  gpControl.oo.player.transform.position - resetValue;
+			gpControl.oo.player.position =  gpControl.oo.player.position - resetValue;
 			GameObject[] allPoints = GameObject.FindGameObjectsWithTag("move");
 			foreach (GameObject point in allPoints)
 			{

@@ -20,7 +20,7 @@ public class moveWorld : MonoBehaviour {
 		resetValue.y = 0;
 		if (playerTransform.position.magnitude > 200)
 		{
-			playerTransform.transform.position =  playerTransform.transform.position - resetValue;
+			playerTransform.position =  playerTransform.position - resetValue;
 			// Every object tagged "move" must get the same offset or it falls out of place
 			// relative to the player.
 			GameObject[] allPoints = GameObject.FindGameObjectsWithTag("move");
