@@ -19,7 +19,7 @@ public class camFollow : MonoBehaviour
 			return;
 	
 		// adjust offsets the orbit angle, which lets the engine view circle around the train.
-		float wantedRotationAngle = target.eulerAngles.y + (adjust);
+		float wantedRotationAngle = target.eulerAngles.y + adjust;
 		float wantedHeight = target.position.y + height;
 		float currentRotationAngle = transform.eulerAngles.y;
 		float currentHeight = transform.position.y;

@@ -10,7 +10,7 @@ public class camSensor : MonoBehaviour {
 		{
 			// While the sensor touches anything in engine view, the camera rises by 6 per second
 			// until it is clear, up to 10.
-			camScript.height = Mathf.Clamp(camScript.height + (6) * Time.fixedDeltaTime,0,10);
+			camScript.height = Mathf.Clamp(camScript.height + 6 * Time.fixedDeltaTime,0,10);
 		}
 	}
 }
